@@ -25,8 +25,7 @@ public class MainPage : MonoBehaviour
 
         TextAsset txt = Resources.Load("Links/Links", typeof(TextAsset)) as TextAsset;
 
-        // Splits only on "\r\n", so a file with bare "\n" endings gives one long line.
-        string[] lines = txt.text.Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] lines = txt.text.Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.RemoveEmptyEntries);
 
         foreach (string line in lines)
         {

@@ -57,7 +57,7 @@ public class ThemeIcon : MonoBehaviour
     {
         // Opens only once a link is set and the thumbnail has arrived; the thumbnail doubles as
         // the preview.
-        if (linkToFullThemeIcon != string.Empty && image2D != null)
+        if (!string.IsNullOrEmpty(linkToFullThemeIcon) && image2D != null)
         {
             ui.SetMenu(UIGame.Type.THEMEPAGE);
             // The description text becomes the saved file name.

@@ -77,9 +77,8 @@ public class ThemePage : MonoBehaviour
             // Saves under the app's persistent data folder, e.g. a description "Red" gives
             // ".../Red.png".
             string result = Application.persistentDataPath + "/" + FileNameForSave + ".png";
-            // The message is set before writing, so it shows even if the write throws.
-            description.text = "Файл сохранен в " + result;
             File.WriteAllBytes(result, texture.EncodeToPNG());
+            description.text = "Файл сохранен в " + result;
         }
         else
         {

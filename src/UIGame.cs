@@ -49,8 +49,7 @@ public class UIGame : MonoBehaviour
             // -608 moves a page out of view; both pages move there before the chosen one returns
             // to x 0.
             mainPage.transform.localPosition = new Vector3(-608, mainPage.transform.localPosition.y);
-            // Keeps the main page's y for the theme page as well.
-            themePage.transform.localPosition = new Vector3(-608, mainPage.transform.localPosition.y);
+            themePage.transform.localPosition = new Vector3(-608, themePage.transform.localPosition.y);
             page.transform.localPosition = new Vector3(0, page.transform.localPosition.y);
         }
 

@@ -276,7 +276,17 @@ namespace UnityEngine
             }
         }
 
-        static void Call(MonoBehaviour script, string method) =>
-            script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(script, null);
+        /// <summary>An exception from a script is logged, and the frame goes on.</summary>
+        static void Call(MonoBehaviour script, string method)
+        {
+            try
+            {
+                script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(script, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.Error.WriteLine(e.InnerException);
+            }
+        }
     }
 }
