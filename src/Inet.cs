@@ -23,8 +23,8 @@ class Inet
         {
             using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
             {
-                // Accepts codes 200 to 298 only.
-                bool isSuccess = (int) resp.StatusCode < 299 && (int)resp.StatusCode >= 200;
+                // Accepts codes 200 to 299.
+                bool isSuccess = (int) resp.StatusCode < 300 && (int)resp.StatusCode >= 200;
                 if (isSuccess)
                 {
                     using (StreamReader reader = new StreamReader(resp.GetResponseStream()))

@@ -11,6 +11,8 @@ class Settings
     /// </summary>
     private Settings()
     {
+        // One slot per placeholder material under Resources/Images/Materials.
+        materials = new Material[1];
         for(int i = 0; i < materials.Length; i++)
         {
             materials[i] = Resources.Load<Material>("Images/Materials/" + i);
@@ -26,12 +28,13 @@ class Settings
 
     public void LoadSettings()
     {
-
+        if (PlayerPrefs.HasKey("IsSoundEnabled")) IsSoundEnabled = PlayerPrefs.GetInt("IsSoundEnabled") == 1;
     }
 
     public void SaveSettings()
     {
-
+        PlayerPrefs.SetInt("IsSoundEnabled", IsSoundEnabled ? 1 : 0);
+        PlayerPrefs.Save();
     }
 
 }
