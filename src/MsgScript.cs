@@ -21,9 +21,7 @@ public class MsgScript : MonoBehaviour
             }
         }
         box.transform.localScale = Vector3.one;
-        // Zeroes x, y and z of the rotation but keeps w, which only gives the identity when w is
-        // non-zero.
-        box.transform.localRotation = new Quaternion(0f, 0f, 0f, box.transform.localRotation.w);
+        box.transform.localRotation = Quaternion.identity;
         box.transform.localPosition = new Vector3(0f, 0f, 0f);
 
         btnOk.onClick.AddListener(() => btnOkOnClick());

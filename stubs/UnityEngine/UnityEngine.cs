@@ -247,7 +247,8 @@ namespace UnityEngine
     public static class Host
     {
         internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
-        internal static string resources;
+        static readonly string shipped = Path.Combine(AppContext.BaseDirectory, "Resources");
+        internal static string resources = shipped;
 
         public static bool Downloading => WWW.pending > 0;
 
@@ -257,7 +258,7 @@ namespace UnityEngine
             GameObject.scene.Clear();
             prefabs.Clear();
             PlayerPrefs.values = null;
-            resources = resourcesFolder ?? Path.Combine(AppContext.BaseDirectory, "Resources");
+            resources = resourcesFolder ?? shipped;
         }
 
         public static void RegisterPrefab(string path, Func<GameObject> make) => prefabs[path] = make;
