@@ -102,6 +102,7 @@ namespace UnityEngine
 
         public Vector3 position => parent == null ? localPosition : parent.position + localPosition;
 
+        // Setting the parent again puts this transform last among its siblings.
         public void SetAsLastSibling() => parent = parent;
     }
 
