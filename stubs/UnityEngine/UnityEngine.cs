@@ -137,13 +137,13 @@ namespace UnityEngine
     public class Texture2D : Object
     {
         public readonly int width, height;
-        internal byte[] pixels;
+        readonly byte[] pixels;
 
-        public Texture2D(int width, int height)
+        internal Texture2D(int width, int height, byte[] pixels)
         {
             this.width = width;
             this.height = height;
-            pixels = new byte[width * height * 4];
+            this.pixels = pixels;
         }
 
         public byte[] EncodeToPNG()
@@ -187,7 +187,7 @@ namespace UnityEngine
                     try
                     {
                         var image = StbImageSharp.ImageResult.FromMemory(download.Result, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
-                        decoded = new Texture2D(image.Width, image.Height) { pixels = image.Data };
+                        decoded = new Texture2D(image.Width, image.Height, image.Data);
                     }
                     catch (Exception) { }
                 }
