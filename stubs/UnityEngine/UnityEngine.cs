@@ -154,18 +154,17 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Downloads an http:// or file:// address in the background.</summary>
+    /// <summary>Downloads an http:// or file:// address and decodes it as an image, in the background.</summary>
     public class WWW
     {
         static readonly HttpClient http = new HttpClient();
         internal static int pending;
-        readonly Task<byte[]> download;
-        Texture2D decoded;
+        readonly Task<Texture2D> download;
 
         public WWW(string url)
         {
             Interlocked.Increment(ref pending);
-            download = Task.Run(() => Fetch(url));
+            download = Task.Run(async () => Decode(await Fetch(url)));
             download.ContinueWith(_ => Interlocked.Decrement(ref pending));
         }
 
@@ -175,25 +174,16 @@ namespace UnityEngine
             return uri.IsFile ? File.ReadAllBytesAsync(uri.LocalPath) : http.GetByteArrayAsync(uri);
         }
 
+        static Texture2D Decode(byte[] bytes)
+        {
+            var image = StbImageSharp.ImageResult.FromMemory(bytes, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+            return new Texture2D(image.Width, image.Height, image.Data);
+        }
+
         public bool isDone => download.IsCompleted;
 
         /// <summary>The downloaded image, or null when the download failed or its bytes are no image.</summary>
-        public Texture2D texture
-        {
-            get
-            {
-                if (decoded == null && download.IsCompletedSuccessfully)
-                {
-                    try
-                    {
-                        var image = StbImageSharp.ImageResult.FromMemory(download.Result, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
-                        decoded = new Texture2D(image.Width, image.Height, image.Data);
-                    }
-                    catch (Exception) { }
-                }
-                return decoded;
-            }
-        }
+        public Texture2D texture => download.IsCompletedSuccessfully ? download.Result : null;
     }
 
     public static class Resources
