@@ -6,7 +6,7 @@ using UnityEngine.UI;
   /// </summary>
   public class UIThemeIcon
     {
-        private GameObject ogj;
+        private GameObject obj;
         public int Pay { get;set; }
         private Image state;
         private Image payPanel;
@@ -21,7 +21,7 @@ using UnityEngine.UI;
 
         public UIThemeIcon(GameObject obj)
         {
-            ogj = obj;
+            this.obj = obj;
 
             // Child names must match exactly; any part not found stays null and makes SetState
             // throw.
