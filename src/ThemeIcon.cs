@@ -61,7 +61,7 @@ public class ThemeIcon : MonoBehaviour
         {
             ui.SetMenu(UIGame.Type.THEMEPAGE);
             // The description text becomes the saved file name.
-            themePage.gameObject.GetComponent<ThemePage>().FileNameForSave = this.description.text;
+            themePage.FileNameForSave = this.description.text;
             themePage.SetLinkDownload(linkToFullThemeIcon);
             themePage.SetTexture(image2D);
             themePage.SetStartMessage("Нажмите кнопку Скачать, чтобы загрузить скин на устройство.");

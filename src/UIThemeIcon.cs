@@ -35,11 +35,11 @@ using UnityEngine.UI;
                 }
                 if (img.name.Equals("imgState"))
                 {
-                    state = img.GetComponent<Image>();
+                    state = img;
                 }
                 if (img.name.Equals("imgThemeHide"))
                 {
-                    themeHide = img.GetComponent<Image>();
+                    themeHide = img;
                 }
 
             }
@@ -48,7 +48,7 @@ using UnityEngine.UI;
             {
                 if (t.name.Equals("textLabelNameTheme"))
                 {
-                    name = t.GetComponent<Text>();
+                    name = t;
                 }
             }
             
