@@ -49,7 +49,7 @@ public class MainPage : MonoBehaviour
                     break;
                 // Line 3 of each group is never read.
                 case 4:
-                    theme.SetDescriprion(line);
+                    theme.SetDescription(line);
                     break;
             }
             i++;

@@ -68,7 +68,7 @@ public class ThemeIcon : MonoBehaviour
         }
     }
 
-    public void SetDescriprion(string desc)
+    public void SetDescription(string desc)
     {
         description.text = desc;
     }
