@@ -13,8 +13,6 @@ public class ThemeIcon : MonoBehaviour
 
     private string linkToFullThemeIcon;
 
-        private string fullThemeIconLinkCopy;
-
     private Texture2D fullImage;
 
     private bool isLoaded;
@@ -76,7 +74,6 @@ public class ThemeIcon : MonoBehaviour
     public void SetLinkToFullThemeIcon(string link)
     {
         linkToFullThemeIcon = link;
-            this.fullThemeIconLinkCopy = link;
     }
 
     public string GetLinkToFullThemeIcon()
