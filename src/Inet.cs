@@ -10,7 +10,7 @@ class Inet
 {
     public static bool InternetEnabled()
     {
-        return GetHtmlFromUri("http://google.com").Equals(string.Empty) ? false : true;
+        return !GetHtmlFromUri("http://google.com").Equals(string.Empty);
     }
 
     static string GetHtmlFromUri(string resource)
